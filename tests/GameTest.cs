@@ -13,8 +13,14 @@ using Xunit;
 public abstract class GameTest : IDisposable {
 	protected readonly List<string> log = new List<string>();
 	readonly List<string> exceptions = new List<string>();
+	protected bool exceptionsExpected;
 
 	protected GameTest() {
+		Fresh();
+	}
+
+	// A new install: a fresh engine, the host's scenes, empty PlayerPrefs.
+	protected void Fresh() {
 		Engine.Reset();
 		Engine.PrefsFile = Path.Combine(Path.GetTempPath(), "game-tests", "PlayerPrefs.txt");
 		PlayerPrefs.DeleteAll();
@@ -58,6 +64,6 @@ public abstract class GameTest : IDisposable {
 	}
 
 	public void Dispose() {
-		Assert.Empty(exceptions);
+		Assert.True(exceptionsExpected || exceptions.Count == 0, string.Join("\n", exceptions));
 	}
 }
