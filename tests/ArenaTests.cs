@@ -171,4 +171,128 @@ public class ArenaTests : ArenaTest {
 			Assert.Equal(button == "OK" ? 1 : 2, Application.loadedLevel);
 		}
 	}
+
+	static GameObject SpawnedItem() {
+		return new[] { "Ice_Wall", "Potion", "Sudden_Death", "Stun" }.Select(n => GameObject.Find(n + "(Clone)")).FirstOrDefault(i => i != null);
+	}
+
+	// Red jumps from its wall through an item in the middle, with blue out of its way.
+	static void RedTakes(int item) {
+		Until(() => Red.gameObject.activeSelf && Red.getClimb(), 3);
+		Run(0.1f);
+		GameObject taken = (GameObject)Object.Instantiate(GamePlay.Instance.items[item], new Vector3(0, 4f, 0), Quaternion.identity);
+		taken.GetComponent<BoxCollider2D>().enabled = true;
+		Red.transform.position = new Vector3(Red.transform.position.x, 3f, 0);
+		Blue.transform.position = new Vector3(Blue.transform.position.x, 8.5f, 0);
+		Jump(Red, 30);
+		Until(() => taken == null, 1);
+		Engine.Frame();
+	}
+
+	[Fact]
+	public void J20_ItemsComeOneAtATimeAndWorkWhenTaken() {
+		Fight(false);
+		Run(9.9f);
+		Assert.Null(SpawnedItem());
+		Until(() => SpawnedItem() != null, 4.2f);
+		GameObject item = SpawnedItem();
+		Assert.False(item.GetComponent<BoxCollider2D>().enabled);
+		Run(2.05f);
+		Assert.True(item.GetComponent<BoxCollider2D>().enabled);
+		Run(7.4f);
+		Assert.True(item.GetComponent<Animation>().IsPlaying("Items"));
+		Assert.Equal(-1f, item.GetComponent<Animation>()["Items"].speed);
+		Run(0.6f);
+		Assert.True(item == null);
+		Assert.Null(SpawnedItem());
+
+		Fresh();
+		Fight(false);
+		BlueGrabs();
+		RedTakes(1);
+		Assert.Equal(3, GameMamager.Instance.getRedHealth());
+		Assert.True(GamePlay.Instance.redHealth[2].activeSelf);
+		Assert.True(Red.healingObj.activeSelf);
+		RedTakes(0);
+		Assert.True(GamePlay.Instance.iceWalls.All(w => w.GetComponent<Animation>().IsPlaying("Wall Freezing Anim")));
+		Until(() => Blue.getClimb(), 1);
+		Blue.transform.position = new Vector3(Blue.transform.position.x, 0.9f, 0);
+		Run(1f);
+		Assert.InRange(Blue.transform.position.y, 0.38f, 0.41f);
+		RedTakes(2);
+		Assert.Contains("Red_Player Dead", log);
+		RedTakes(3);
+		Assert.True(Red.getStun());
+		Until(() => Red.getClimb(), 2);
+		Assert.True(Red.stunObj.activeSelf);
+		Jump(Red, 30);
+		Assert.False(Red.getJump());
+		Run(4.5f);
+		Assert.False(Red.getStun() || Red.stunObj.activeSelf);
+	}
+
+	[Fact]
+	public void J21_TheBotAimsAndLetsGoOnItsOwn() {
+		foreach (bool blueSide in new[] { true, false }) {
+			Fresh();
+			Arena(true);
+			Tap(blueSide ? "Blue Side" : "Red Side");
+			Player bot = blueSide ? Red : Blue;
+			Until(() => GamePlay.Instance.getStartFight(), 5);
+			Until(() => bot.director.gameObject.activeSelf, 1);
+			Until(() => bot.getJump(), 2);
+			Engine.Frame();
+			Assert.Equal(blueSide ? -1 : 1, Mathf.Sign(bot.getRigidbody().velocity.x));
+			Assert.False((blueSide ? Blue : Red).getJump());
+		}
+	}
+
+	[Fact]
+	public void J22_PauseStopsTimeUntilResumedOrLeft() {
+		foreach (string leave in new[] { "Home", "Play Again" }) {
+			Fresh();
+			Fight(false);
+			Tap("Pause");
+			Assert.Single(log, "InterstitialAd shown");
+			Assert.True(Find<PauseGame>("Canvas").pausedPanel.activeSelf);
+			Assert.Equal(1f, Time.timeScale);
+			Run(0.15f);
+			Assert.Equal(0f, Time.timeScale);
+			Tap("How To Play");
+			Run(0.15f);
+			Assert.True(GameObject.Find("How To Play Panel") != null);
+			Assert.Equal(0f, Time.timeScale);
+			Tap("Close");
+			Run(0.15f);
+			Assert.Null(GameObject.Find("How To Play Panel"));
+			Assert.Equal(0f, Time.timeScale);
+			Tap("Resume");
+			Assert.Equal(1f, Time.timeScale);
+			Run(0.15f);
+			Assert.False(Find<PauseGame>("Canvas").pausedPanel.activeSelf);
+			Tap("Pause");
+			Run(0.15f);
+			Tap(leave);
+			Assert.Equal(1f, Time.timeScale);
+			Run(1.5f);
+			Assert.Equal(leave == "Home" ? 1 : 3, Application.loadedLevel);
+		}
+	}
+
+	[Fact]
+	public void J23_EachSceneHasItsMusic() {
+		Boot();
+		Assert.Equal("bg1", Sources[0].clip.name);
+		Open(2);
+		Tap("Play");
+		Run(1.5f);
+		Assert.Equal("bg3", Sources[0].clip.name);
+		Assert.False(Sources[0].loop);
+		Run(5.5f);
+		Assert.Equal(4, Application.loadedLevel);
+		Assert.Equal("bg4", Sources[0].clip.name);
+		Assert.True(Sources[0].loop && Sources[0].isPlaying);
+		Assert.StartsWith("audiencesHigh", Sources[5].clip.name);
+		Assert.True(Sources[5].loop && Sources[5].isPlaying);
+	}
 }

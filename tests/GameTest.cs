@@ -22,6 +22,7 @@ public abstract class GameTest : IDisposable {
 	// A new install: a fresh engine, the host's scenes, empty PlayerPrefs.
 	protected void Fresh() {
 		Engine.Reset();
+		log.Clear();
 		Engine.PrefsFile = Path.Combine(Path.GetTempPath(), "game-tests", "PlayerPrefs.txt");
 		PlayerPrefs.DeleteAll();
 		Application.logMessageReceived += (message, stackTrace, type) => {
