@@ -270,7 +270,7 @@ namespace UnityEngine {
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine) {
 			Coroutine c = new Coroutine { owner = owner };
 			if (!IsLive(owner)) {
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				c.done = true;
 				return c;
 			}

@@ -12,6 +12,7 @@ public class ArenaTests : ArenaTest {
 	public void J15_ChoosingASideOrBothReadiesStartsTheFight() {
 		Arena(true);
 		Tap("Blue Side");
+		Tap("Blue Side");
 		Tap("Red Side");
 		Assert.True(Red.isAI);
 		Assert.False(Blue.isAI);
