@@ -63,6 +63,7 @@ public class AdManager : MonoBehaviour {
 		// If no ad is ready, nothing is shown, the callback never runs and no coins are given.
 		if (Advertisement.IsReady (zone)) {
 			Advertisement.Show (zone, options);
+			StartCoroutine (WaitForAd ());
 		} 
 	}
 	void AdCallbackhandler(ShowResult result){

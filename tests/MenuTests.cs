@@ -127,6 +127,9 @@ public class MenuJobTests : GameTest {
 	public void J8_WatchAdPaysFiveMedalsAndCountsTheDay() {
 		Boot();
 		Tap("Watch Ad");
+		Assert.Equal(0f, Time.timeScale);
+		Engine.Frame();
+		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(6, GameMamager.Instance.getMedals());
 		Assert.Equal(6, PlayerPrefs.GetInt("Medals"));
 		Assert.Equal("6", GameObject.Find("Ad Manager").transform.GetChild(0).GetComponent<UnityEngine.UI.Text>().text);
