@@ -50,7 +50,6 @@ namespace UnityEngine {
 		}
 
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
-		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
@@ -63,10 +62,6 @@ namespace UnityEngine {
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
-
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {
-			return a + (b - a) * t;
-		}
 
 		public override string ToString() {
 			return "(" + x.ToString("F2") + ", " + y.ToString("F2") + ", " + z.ToString("F2") + ")";
@@ -116,8 +111,6 @@ namespace UnityEngine {
 		public static int Clamp(int value, int min, int max) { return value < min ? min : value > max ? max : value; }
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Sign(float f) { return f >= 0 ? 1f : -1f; }
-		public static float Min(float a, float b) { return Math.Min(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
 
 		public static float Lerp(float a, float b, float t) {
 			return a + (b - a) * Clamp(t, 0f, 1f);
@@ -167,15 +160,11 @@ namespace UnityEngine {
 		public static float fixedDeltaTime { get { return 0.02f; } }
 	}
 
-	public enum LogType { Error, Assert, Warning, Log, Exception }
+	public enum LogType { Error, Log = 3, Exception }
 
 	public static class Debug {
 		public static void Log(object message) {
 			Application.Write(message + "", LogType.Log);
-		}
-
-		public static void LogWarning(object message) {
-			Application.Write(message + "", LogType.Warning);
 		}
 
 		public static void LogError(object message) {
@@ -308,7 +297,7 @@ namespace UnityEngine {
 	public sealed class SerializeField : Attribute {
 	}
 
-	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+	public enum WrapMode { Default = 0, Loop = 2 }
 
 	public enum ForceMode2D { Force, Impulse }
 

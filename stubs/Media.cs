@@ -21,7 +21,6 @@ namespace UnityEngine {
 	public class CanvasGroup : Component {
 		float a = 1;
 		public bool blocksRaycasts = true;
-		public bool interactable = true;
 
 		public float alpha { get { return a; } set { a = Mathf.Clamp(value, 0f, 1f); } }
 	}

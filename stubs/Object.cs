@@ -87,9 +87,6 @@ namespace UnityEngine {
 		public int layer;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") {
-		}
-
 		public GameObject(string name) {
 			this.name = name;
 			asset = Engine.buildingAsset > 0;
@@ -154,7 +151,6 @@ namespace UnityEngine {
 		public GameObject gameObject { get { return go; } }
 		public Transform transform { get { return go.transform; } }
 		public override string name { get { return go.name; } set { go.name = value; } }
-		public string tag { get { return go.tag; } }
 
 		public T GetComponent<T>() {
 			return go.GetComponent<T>();
@@ -218,10 +214,7 @@ namespace UnityEngine {
 		internal int yieldedFrame;
 	}
 
-	public class YieldInstruction {
-	}
-
-	public sealed class WaitForSeconds : YieldInstruction {
+	public sealed class WaitForSeconds {
 		internal readonly float seconds;
 
 		public WaitForSeconds(float seconds) {
