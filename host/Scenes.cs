@@ -296,8 +296,9 @@ public static class Scenes {
 		main.AddComponent<Tools>();
 		GameObject overlay = Obj("Fade Overlay", main.transform);
 		overlay.AddComponent<Image>().color = Color.black;
-		main.AddComponent<Fading>().overlay = overlay.AddComponent<CanvasGroup>();
-		main.GetComponent<Fading>().overlay.blocksRaycasts = false;
+		CanvasGroup fade = overlay.AddComponent<CanvasGroup>();
+		fade.blocksRaycasts = false;
+		main.AddComponent<Fading>().overlay = fade;
 		Obj("EventSystem").AddComponent<EventSystem>();
 		language = Obj("_Controller").AddComponent<ChangingLanguage>();
 	}
