@@ -386,8 +386,10 @@ public static class Scenes {
 		return info;
 	}
 
+	// A wall reaches from far below the ground's top (y 0) to the top, so that a fighter rolling on
+	// the ground meets it: between frames such a fighter falls below the ground, faster as it rolls.
 	static Transform Wall(string name, float x) {
-		BoxCollider2D wall = Box(name, "Wall", x, 4.65f, 1, 9.3f);
+		BoxCollider2D wall = Box(name, "Wall", x, -5.35f, 1, 29.3f);
 		Animation anim = wall.gameObject.AddComponent<Animation>();
 		anim.AddClip(new AnimationClip("Wall Freezing Anim", 1f), "Wall Freezing Anim");
 		return wall.transform;

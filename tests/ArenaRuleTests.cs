@@ -85,4 +85,38 @@ public class ArenaRuleTests : ArenaTest {
 		}
 		Assert.Equal(2, log.Count(l => l == "InterstitialAd shown"));
 	}
+
+	// From y 0.4, where an Ice Wall leaves a climber, a short hold sends the fighter slowly along
+	// the ground, and below it between frames.
+	[Fact]
+	public void ALowJumpAlongTheGroundEndsOnTheOtherWall() {
+		Fight(false);
+		Red.transform.position = new Vector3(4.3f, 8.5f, 0);
+		Blue.transform.position = new Vector3(-4.3f, 0.4f, 0);
+		Jump(Blue, 3);
+		Until(() => Blue.getClimb(), 5);
+		Assert.True(Blue.transform.position.x > 4f);
+	}
+
+	// Red is grabbed in the frame its own jump is let go.
+	[Fact]
+	public void AFighterGrabbedWhileMovingComesBackAtRestOnItsWall() {
+		Fight(false);
+		Blue.transform.position = new Vector3(-4.3f, 3.5f, 0);
+		Red.transform.position = new Vector3(4.3f, 3f, 0);
+		Red.myBtn.press();
+		Jump(Blue, 30);
+		Red.myBtn.mouseUp();
+		Until(() => GameMamager.Instance.getRedHealth() == 2, 1);
+		Assert.True(Red.getJump());
+		Until(() => Red.gameObject.activeSelf && Red.getClimb(), 3);
+		Run(1f);
+		Assert.Equal(Vector2.zero, Red.getRigidbody().velocity);
+		Assert.Equal(4.3f, Red.transform.position.x, 2);
+		Assert.Equal(-1f, Red.transform.localScale.x);
+		Blue.transform.position = new Vector3(-4.3f, 8.5f, 0);
+		Jump(Red, 30);
+		Until(() => Red.getClimb(), 3);
+		Assert.True(Red.transform.position.x < -4f);
+	}
 }
