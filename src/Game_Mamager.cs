@@ -46,11 +46,13 @@ public class GameMamager : MonoBehaviour {
         wn = Resources.Load("Prefabs/Winner Notificate", typeof(WinnerNotificate)) as WinnerNotificate;
         DontDestroyOnLoad(this);
 
-        // Duplicate guard. Index 0 of the found array is destroyed, and which copy that is depends
-        // on FindObjectsOfType ordering, so Instance may point at the destroyed one.
+        // Duplicate guard. This new copy is put out before its other components wake and then
+        // destroyed, and Instance stays on the persistent one, which holds the match state.
         GameMamager[] gm = FindObjectsOfType(typeof(GameMamager)) as GameMamager[];
         if (FindObjectsOfType(GetType()).Length > 1) {
-            Destroy(gm[0].gameObject);
+            Instance = gm[0] == this ? gm[1] : gm[0];
+            gameObject.SetActive(false);
+            Destroy(gameObject);
         }
 
         // Runs on every Awake, including the duplicate's, so a second copy reloads scene 1.

@@ -15,6 +15,16 @@ public class MenuTests : GameTest {
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal("bg1", Sources[0].clip.name);
 		Assert.True(Sources[0].isPlaying);
+		// The boot scene loaded again: its new copy goes, the persistent manager and its state stay.
+		GameMamager kept = GameMamager.Instance;
+		kept.singlePlayer = true;
+		Engine.Load(0);
+		Engine.Frame();
+		Assert.Same(kept, GameMamager.Instance);
+		Assert.True(kept.singlePlayer);
+		Assert.True(SoundManager.Instance && LanguageManager.Instance);
+		Assert.Single(Object.FindObjectsOfType(typeof(SoundManager)));
+		Assert.Equal(1, Application.loadedLevel);
 	}
 
 	[Fact]
