@@ -20,16 +20,16 @@ public class AdManager : MonoBehaviour {
 	void Awake() {
 		Advertisement.Initialize (gameID,false);
 
-		// The stored value is year, month and day joined without separators, then ":" and the
-		// number of ads counted for that day.
+		// The stored value is year, month and day (two digits each) joined without separators, then
+		// ":" and the number of ads counted for that day.
 		if (PlayerPrefs.GetString ("adsunity", string.Empty).Equals (string.Empty)) {
 			numbercalladsunity=0;
-			string value = DateTime.Now.Year+string.Empty+DateTime.Now.Month +string.Empty+ DateTime.Now.Day +
+			string value = DateTime.Now.Year+string.Empty+DateTime.Now.Month.ToString ("00") +string.Empty+ DateTime.Now.Day.ToString ("00") +
 				":"+0;
 			PlayerPrefs.SetString("adsunity",value);
 		} else {
 			
-			string datetime = DateTime.Now.Year+string.Empty+DateTime.Now.Month +string.Empty+ DateTime.Now.Day;
+			string datetime = DateTime.Now.Year+string.Empty+DateTime.Now.Month.ToString ("00") +string.Empty+ DateTime.Now.Day.ToString ("00");
 			string qc=PlayerPrefs.GetString ("adsunity", string.Empty);
 			// The saved count is kept only if it was stored today; any other day resets it to 0
 			// and saves that.
@@ -67,11 +67,15 @@ public class AdManager : MonoBehaviour {
 		} 
 	}
 	void AdCallbackhandler(ShowResult result){
+		// A count kept from an earlier day starts again at 0.
+		if (!PlayerPrefs.GetString ("adsunity", string.Empty).StartsWith (DateTime.Now.Year+string.Empty+DateTime.Now.Month.ToString ("00") +string.Empty+ DateTime.Now.Day.ToString ("00") + ":")) {
+			numbercalladsunity = 0;
+		}
 		switch (result) {
 		case ShowResult.Finished:
 			Debug.Log ("Unity Ads Finished");
 			numbercalladsunity++;
-			string value = DateTime.Now.Year+string.Empty+DateTime.Now.Month +string.Empty+ DateTime.Now.Day +
+			string value = DateTime.Now.Year+string.Empty+DateTime.Now.Month.ToString ("00") +string.Empty+ DateTime.Now.Day.ToString ("00") +
 				":"+numbercalladsunity;
 			PlayerPrefs.SetString("adsunity",value);
 			// The count is incremented first, so from the fifth ad of the day on, a finished ad
@@ -88,7 +92,7 @@ public class AdManager : MonoBehaviour {
 			break;
 		case ShowResult.Skipped:
 			numbercalladsunity++;
-			string value1 = DateTime.Now.Year+string.Empty+DateTime.Now.Month +string.Empty+ DateTime.Now.Day +
+			string value1 = DateTime.Now.Year+string.Empty+DateTime.Now.Month.ToString ("00") +string.Empty+ DateTime.Now.Day.ToString ("00") +
 				":"+numbercalladsunity;
 			PlayerPrefs.SetString("adsunity",value1);
 			 // A skipped ad pays 2 coins, or 1 from the fifth ad of the day on.

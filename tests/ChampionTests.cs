@@ -110,7 +110,7 @@ public class ChampionTests : GameTest {
 
 public class MenuRuleTests : GameTest {
 	static string Today {
-		get { return DateTime.Now.Year + "" + DateTime.Now.Month + DateTime.Now.Day; }
+		get { return DateTime.Now.ToString("yyyyMMdd"); }
 	}
 
 	int WatchAd(ShowResult outcome) {

@@ -143,8 +143,7 @@ public class MenuJobTests : GameTest {
 		Assert.Equal(6, GameMamager.Instance.getMedals());
 		Assert.Equal(6, PlayerPrefs.GetInt("Medals"));
 		Assert.Equal("6", GameObject.Find("Ad Manager").transform.GetChild(0).GetComponent<UnityEngine.UI.Text>().text);
-		System.DateTime now = System.DateTime.Now;
-		Assert.Equal(now.Year + "" + now.Month + now.Day + ":1", PlayerPrefs.GetString("adsunity"));
+		Assert.Equal(System.DateTime.Now.ToString("yyyyMMdd") + ":1", PlayerPrefs.GetString("adsunity"));
 	}
 
 	[Fact]
