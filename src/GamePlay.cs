@@ -42,11 +42,12 @@ public class GamePlay : MonoBehaviour {
 
     /// <summary>
     /// If the persistent manager is missing, the scene was opened directly, so scene 0 is loaded to
-    /// create it first.
+    /// create it first, and this script turns itself off so that Start does not run without it.
     /// </summary>
     void OnEnable() {
         if (GameMamager.Instance == null) {
             Application.LoadLevel(0);
+            enabled = false;
         } else {
             GameMamager.Instance.resetMatch();
         }
@@ -344,7 +345,10 @@ public class GamePlay : MonoBehaviour {
 
     IEnumerator ActiveItem(GameObject item, float sec) {
         yield return new WaitForSeconds(sec);
-        item.GetComponent<BoxCollider2D>().enabled = true;
+        // The item may be gone already, when a round was cleaned in the meantime.
+        if (item != null) {
+            item.GetComponent<BoxCollider2D>().enabled = true;
+        }
     }
     #endregion
 

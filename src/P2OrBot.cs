@@ -39,10 +39,12 @@ public class P2OrBot : MonoBehaviour {
     {
         Instance = this;
 
-        // When GameMamager.Instance is missing, this loads level 0 and skips the rest of Awake.
+        // When GameMamager.Instance is missing, this loads level 0, turns itself off so that Start
+        // does not run, and skips the rest of Awake.
         if (GameMamager.Instance == null)
         {
             Application.LoadLevel(0);
+            enabled = false;
             return;
         }
         startBluePicPos = blueSR.transform.position;
