@@ -76,6 +76,10 @@ public class ShowAdmob : MonoBehaviour
 
 	public void RequestInterstitial ()
 	{
+		// The one it replaces is released first.
+		if (interstitial != null) {
+			interstitial.Destroy ();
+		}
 		interstitial = new InterstitialAd (interUnitID);
 		interstitial.OnAdLoaded += HandleInterstitialLoaded;
 		interstitial.LoadAd (createAdRequest ());

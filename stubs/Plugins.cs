@@ -91,7 +91,7 @@ namespace GoogleMobileAds.Api {
 		}
 	}
 
-	// LoadAd marks it loaded; Show logs that an ad was shown and uses it up.
+	// LoadAd marks it loaded; Show logs that an ad was shown and uses it up; Destroy releases it.
 	public class InterstitialAd {
 		bool loaded;
 		public event EventHandler<EventArgs> OnAdLoaded;
@@ -115,6 +115,11 @@ namespace GoogleMobileAds.Api {
 				loaded = false;
 				UnityEngine.Debug.Log("InterstitialAd shown");
 			}
+		}
+
+		public void Destroy() {
+			loaded = false;
+			OnAdLoaded = null;
 		}
 	}
 }
